@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityScript.Lang;
+using Boo.Lang;
+
+[Serializable]
+public class BindScoreToText : MonoBehaviour
+{
+    public GameObject gamemanagerobject;
+    public GameObject self;
+    public string selfname;
+    public string scoreresult;
+    public virtual void Start()
+    {
+        // Both lookups run once here; Update then relies on them, so a renamed or missing object
+        // gives null references every frame.
+        self = GameObject.Find(selfname);
+        gamemanagerobject = GameObject.Find("GameManager");
+    }
+
+    public virtual void Update()
+    {
+        // The score is re-read and written to the Text every frame rather than on change.
+        int score = ((GameManager)((object)gamemanagerobject.GetComponent(typeof(GameManager)))).Score;
+        ((Text)((object)self.GetComponent(typeof(Text)))).text = score.ToString();
+    }
+
+    public virtual void Main()
+    {
+    }
+}

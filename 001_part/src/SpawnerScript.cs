@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang;
+
+[Serializable]
+public class SpawnerScript : MonoBehaviour
+{
+    /// <summary>
+    /// Held as inspector data; this class itself never reads these fields.
+    /// </summary>
+    public GameObject ball;
+    public string spawndir;
+    public virtual void Main()
+    {
+    }
+}
