@@ -460,7 +460,7 @@ public class GameManager : MonoBehaviour {
 				gpenableref.SendMessage("AchievementOrb1000");
 			}
 			if(bestscore > 1999){
-				gpenableref.SendMessage("AchievementOr2000");
+				gpenableref.SendMessage("AchievementOrb2000");
 			} 
 		}
 		else // else if you didnt new your best - still include achievement checks
@@ -490,7 +490,7 @@ public class GameManager : MonoBehaviour {
 				gpenableref.SendMessage("AchievementOrb1000");
 			}
 			if(Score > 1999){
-				gpenableref.SendMessage("AchievementOr2000");
+				gpenableref.SendMessage("AchievementOrb2000");
 			} 
 		}
 
