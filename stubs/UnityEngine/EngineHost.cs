@@ -70,7 +70,7 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 
-			foreach (GameObject gameObject in destroyed.Where(o => o != null && o.inScene).ToList())
+			foreach (GameObject gameObject in destroyed.Where(o => o.inScene).ToList())
 			{
 				gameObject.transform.SetParent(null);
 				gameObject.LeaveScene();

@@ -26,8 +26,6 @@ namespace UnityEngine
 			JoinScene();
 		}
 
-		public GameObject gameObject => this;
-		public bool activeSelf => active;
 		public bool activeInHierarchy => inScene && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) { active = value; }
 

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Object, Component and MonoBehaviour: names, Instantiate, Destroy,
 // components and coroutines. No engine here; EngineHost runs the frames.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -33,8 +32,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		internal virtual Component Copy(GameObject owner)
