@@ -447,7 +447,7 @@ public class GameManager : MonoBehaviour {
 			if(bestscore > 49){
 				gpenableref.SendMessage("AchievementOrb50");
 			}
-			if(bestscore > 100){
+			if(bestscore > 99){
 				gpenableref.SendMessage("AchievementOrb100");
 			}
 			if(bestscore > 249){
@@ -477,7 +477,7 @@ public class GameManager : MonoBehaviour {
 			if(Score > 49){
 				gpenableref.SendMessage("AchievementOrb50");
 			}
-			if(Score > 100){
+			if(Score > 99){
 				gpenableref.SendMessage("AchievementOrb100");
 			}
 			if(Score > 249){
@@ -504,7 +504,7 @@ public class GameManager : MonoBehaviour {
 		if (coinOrbsCollected > 49) {
 			gpenableref.SendMessage ("AchievementCoinOrb50");
 		}
-		if (coinOrbsCollected > 100) {
+		if (coinOrbsCollected > 99) {
 			gpenableref.SendMessage ("AchievementCoinOrb100");
 		}
 		if (coinOrbsCollected > 149) {
@@ -520,7 +520,7 @@ public class GameManager : MonoBehaviour {
 		if (doubleOrbsCollected > 49) {
 			gpenableref.SendMessage ("Achievement2XOrb50");
 		}
-		if (doubleOrbsCollected > 100) {
+		if (doubleOrbsCollected > 99) {
 			gpenableref.SendMessage ("Achievement2XOrb100");
 		}
 		if (doubleOrbsCollected > 149) {
