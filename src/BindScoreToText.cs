@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [Serializable]
 public class BindScoreToText : MonoBehaviour
@@ -22,11 +20,7 @@ public class BindScoreToText : MonoBehaviour
     public virtual void Update()
     {
         // The score is re-read and written to the Text every frame rather than on change.
-        int score = ((GameManager)((object)gamemanagerobject.GetComponent(typeof(GameManager)))).Score;
-        ((Text)((object)self.GetComponent(typeof(Text)))).text = score.ToString();
-    }
-
-    public virtual void Main()
-    {
+        int score = ((GameManager)gamemanagerobject.GetComponent(typeof(GameManager))).Score;
+        ((Text)self.GetComponent(typeof(Text))).text = score.ToString();
     }
 }

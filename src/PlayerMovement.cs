@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [Serializable]
 public class PlayerMovement : MonoBehaviour
@@ -11,9 +9,5 @@ public class PlayerMovement : MonoBehaviour
         // Each press turns the piece exactly one quarter turn clockwise about Z.
         if (Input.GetMouseButtonDown(0))
             transform.Rotate(0f, 0f, -90f);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 
 [Serializable]
 public class RandomBackground : MonoBehaviour
@@ -12,7 +10,7 @@ public class RandomBackground : MonoBehaviour
     public Color bgColor;
     public virtual void Start()
     {
-        gamemanagerref = (GameManager)((object)GameObject.Find("GameManager").GetComponent(typeof(GameManager)));
+        gamemanagerref = (GameManager)GameObject.Find("GameManager").GetComponent(typeof(GameManager));
         StartCoroutine(bgColorShifter());
     }
 
@@ -56,9 +54,5 @@ public class RandomBackground : MonoBehaviour
             yield return null;
             t += Time.deltaTime;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [Serializable]
 public class SpawnOrbTrigger : MonoBehaviour
@@ -14,14 +12,10 @@ public class SpawnOrbTrigger : MonoBehaviour
 
     public virtual void OnTriggerEnter2D(Collider2D col)
     {
-        GameManager gmref = (GameManager)((object)gamemanagerobject.GetComponent(typeof(GameManager)));
+        GameManager gmref = (GameManager)gamemanagerobject.GetComponent(typeof(GameManager));
         // Only a "ball" entering counts, and only when the score is at least 10 and fewer than two
         // orbs of all three tags exist, counting the one that entered.
         if (col.gameObject.tag == "ball" && gmref.Score > 9 && GameObject.FindGameObjectsWithTag("ball").Length + GameObject.FindGameObjectsWithTag("coinball").Length + GameObject.FindGameObjectsWithTag("2xball").Length < 2)
             gmref.GameSpawnerLoop();
-    }
-
-    public virtual void Main()
-    {
     }
 }

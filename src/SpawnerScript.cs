@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [Serializable]
 public class SpawnerScript : MonoBehaviour
@@ -11,7 +9,4 @@ public class SpawnerScript : MonoBehaviour
     /// </summary>
     public GameObject ball;
     public string spawndir;
-    public virtual void Main()
-    {
-    }
 }
