@@ -43,7 +43,6 @@ public class BallMovement : MonoBehaviour {
 	public void Movement ()
 	{
 		// moves the ball along its axis based on the spawn direction
-		bool draw = true;
 		if (spawndir == "down") // shoot down
 		{
 			// "down" starts below the centre and moves up toward the middle; x is pinned to 0 so
@@ -64,7 +63,7 @@ public class BallMovement : MonoBehaviour {
 		{
 			transform.position = new Vector3 (transform.position.x - ballspeedovertime * Time.deltaTime, 0, transform.position.z);
 		}
-		if (doesRotate == draw) { // if the spinning ball mechanic is on - it scales off the speed of the ball
+		if (doesRotate) { // if the spinning ball mechanic is on - it scales off the speed of the ball
 			// Turns 1 + rotationSpeed * 20 * speed * dt degrees a frame; with 20 and 0.015 that is
 			// 1 + 6 * dt.
 			transform.Rotate (0,0,1+(rotationSpeed*(20*ballspeedovertime))*Time.deltaTime);
