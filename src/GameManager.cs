@@ -335,7 +335,7 @@ public class GameManager : MonoBehaviour {
 	public void IncreaseBallSpeed(){ // this is called after a successful tap, to increase the difficulty over time
 		// Stops adding once ballspeed reaches 3.2 or more, so the speed tops out at about 3.2.
 		if (ballspeed < 3.2f) {
-			ballspeed = ballspeed+0.015f;
+			ballspeed = ballspeed+defaultballspeed;
 		}
 		GameSpawnerLoop ();
 	}
@@ -415,10 +415,10 @@ public class GameManager : MonoBehaviour {
 			Destroy(coinballs[y]);
 			y++;
 		}
-		GameObject[] cdoublescoreballs = GameObject.FindGameObjectsWithTag("2xball");
+		GameObject[] doublescoreballs = GameObject.FindGameObjectsWithTag("2xball");
 		int z = 0;
-		while (z < cdoublescoreballs.Length) {
-			Destroy(cdoublescoreballs[z]);
+		while (z < doublescoreballs.Length) {
+			Destroy(doublescoreballs[z]);
 			z++;
 		}
 
